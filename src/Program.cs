@@ -19,7 +19,7 @@ namespace IncorrectCombinationOfMutexAndMonitor
                 m.WaitOne();
                 Console.WriteLine("T2: entered critical section (Mutex.WaitOne), sleeping ...");
                 Thread.Sleep(2500);
-                Console.WriteLine("T2: leaving critical section (Mutex.RelaseMutex) ...");
+                Console.WriteLine("T2: leaving critical section (Mutex.ReleaseMutex) ...");
                 m.ReleaseMutex();
                 Console.WriteLine("T2: after critical section");
             });
