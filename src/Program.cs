@@ -11,7 +11,7 @@ namespace IncorrectCombinationOfMutexAndMonitor
         {
             // Mutex, Thread, Thread.Start, Thread.Join
             Mutex m = new Mutex();
-            Thread d = new Thread(() =>
+            Thread t2 = new Thread(() =>
             {
                 // The delay lets Main take its lock first, making the overlap visible.
                 Thread.Sleep(100);
@@ -23,7 +23,7 @@ namespace IncorrectCombinationOfMutexAndMonitor
                 m.ReleaseMutex();
                 Console.WriteLine("T2: after critical section");
             });
-            d.Start();
+            t2.Start();
 
 
             Console.WriteLine("Main: before critical section");
@@ -39,7 +39,7 @@ namespace IncorrectCombinationOfMutexAndMonitor
 
 
             // Keeps the process alive until T2 releases the mutex.
-            d.Join();
+            t2.Join();
 
 
 
